@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace RptExchange
+{
+	public partial class App : Application
+	{
+	}
+}

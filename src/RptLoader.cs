@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+
+namespace RptExchange
+{
+	public class RptLoader
+	{
+		private Societe _societe;
+
+		private string _outBoxSubdir;
+
+		public RptLoader(Societe societe)
+		{
+			if (societe == null)
+			{
+				throw new ArgumentNullException("societe");
+			}
+			this._societe = societe;
+			this._outBoxSubdir = societe.Key + "/OutBox";
+		}
+
+		/// <summary>
+		/// Returns the number of files downloaded. Any FTP error throws out of the loop, and the
+		/// count so far is lost.
+		/// </summary>
+		public int LoadLayouts()
+		{
+			string[] rptFileNames = this.GetRptFileNames();
+			int count = 0;
+			using (WebClient webClient = new WebClient())
+			{
+				string layoutPath = this._societe.LayoutPath;
+				webClient.Credentials = Config.GetFtpCredentials();
+				string[] array = rptFileNames;
+				for (int i = 0; i < array.Length; i++)
+				{
+					string text = array[i];
+					string localFile = Path.Combine(layoutPath, text);
+					// Server file names are skipped when they would resolve outside the layout
+					// folder, for example "..\x.rpt".
+					if (!RptLoader.IsInsideFolder(layoutPath, localFile))
+					{
+						continue;
+					}
+					webClient.DownloadFile("ftp://ftp.vendor.example/CustomerFiles/Layouts/" + this._outBoxSubdir + "/" + text, localFile);
+					count++;
+				}
+			}
+			return count;
+		}
+
+		private static bool IsInsideFolder(string folder, string path)
+		{
+			// The trailing separator keeps a sibling such as C:\Rpt2 from matching the root
+			// C:\Rpt. An empty folder means the current directory.
+			string root = Path.GetFullPath(string.IsNullOrEmpty(folder) ? "." : folder);
+			if (!root.EndsWith(Path.DirectorySeparatorChar.ToString()))
+			{
+				root += Path.DirectorySeparatorChar;
+			}
+			return Path.GetFullPath(path).StartsWith(root, StringComparison.OrdinalIgnoreCase);
+		}
+
+		/// <summary>
+		/// Only names ending in .rpt, in any letter case, are kept from the NLST listing.
+		/// </summary>
+		public string[] GetRptFileNames()
+		{
+			List<string> list = new List<string>();
+			FtpWebRequest ftpWebRequest = (FtpWebRequest)WebRequest.Create("ftp://ftp.vendor.example/CustomerFiles/Layouts/" + this._outBoxSubdir);
+			ftpWebRequest.Credentials = Config.GetFtpCredentials();
+			ftpWebRequest.Method = "NLST";
+			FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
+			using (Stream responseStream = ftpWebResponse.GetResponseStream())
+			{
+				using (StreamReader streamReader = new StreamReader(responseStream))
+				{
+					string text;
+					while ((text = streamReader.ReadLine()) != null)
+					{
+						if (!string.IsNullOrEmpty(text) && text.ToLower().EndsWith(".rpt"))
+						{
+							list.Add(text);
+						}
+					}
+				}
+			}
+			return list.ToArray();
+		}
+	}
+}
