@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows;
 using RptExchange.Properties;
-using DataRepoEx.DataServices;
-using DataRepoEx.Models;
 
 namespace RptExchange
 {
@@ -66,7 +64,7 @@ namespace RptExchange
 
                         // The mail goes out before the count is checked, so the vendor is also
                         // notified when zero layouts were sent.
-                        var mailSent = Mailer.MailToSolrelio_LayoutsSended(CurrentSociete, layoutsCount);
+                        var mailSent = Mailer.MailToDpi_LayoutsSended(CurrentSociete, layoutsCount);
                         if (layoutsCount > 0)
                         {
                             string message = string.Format("{0} modèle(s) ont été envoyés avec succès.", layoutsCount);
@@ -108,7 +106,7 @@ namespace RptExchange
                         int layoutsCount = layoutsLoader.LoadLayouts();
 
                         // As with sending, the mail is sent whatever the count, including zero.
-                        var mailSent = Mailer.MailToSolrelio_LayoutsLoaded(CurrentSociete, layoutsCount);
+                        var mailSent = Mailer.MailToDpi_LayoutsLoaded(CurrentSociete, layoutsCount);
                         if (layoutsCount > 0)
                         {
                             string message = string.Format("{0} modèle(s) ont été récupérés avec succès.", layoutsCount);
