@@ -32,6 +32,7 @@ namespace RptExchange
 					list.Add(item);
 				}
 			}
+			registryKey.Close();
 			return list.OrderBy((Societe m) => m.RegName).ToList<Societe>();
 		}
 
@@ -76,9 +77,10 @@ namespace RptExchange
 				return null;
 			}
 			string text = (string)registryKey.GetValue("UserReportsPath");
+			registryKey.Close();
 			if (Directory.Exists(text))
 			{
-				return Path.GetFullPath((string)registryKey.GetValue("UserReportsPath"));
+				return Path.GetFullPath(text);
 			}
 			return null;
 		}

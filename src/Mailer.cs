@@ -52,6 +52,7 @@ namespace RptExchange
 					using (SmtpClient smtpClient = new SmtpClient("ssl0.ovh.net", 587))
 					{
 						smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
+						smtpClient.EnableSsl = true;
 						smtpClient.UseDefaultCredentials = false;
 						smtpClient.Credentials = Config.GetMailCredentials();
 						smtpClient.Send(mailMessage);

@@ -78,7 +78,7 @@ namespace RptExchange
 			webRequest.Method = "MKD";
 			try
 			{
-				webRequest.GetResponse();
+				webRequest.GetResponse().Close();
 			}
 			catch (Exception)
 			{
