@@ -31,7 +31,7 @@ namespace RptExchange
 		{
 			try
 			{
-				using (MailMessage mailMessage = new MailMessage(new MailAddress("client@vendor.example", "Client GalreVik"), new MailAddress("support@vendor.example")))
+				using (MailMessage mailMessage = new MailMessage(new MailAddress(Config.MailFromAddress, Config.MailFromName), new MailAddress(Config.MailTo)))
 				{
 					mailMessage.Sender = mailMessage.From;
 					mailMessage.Subject = subject;
@@ -47,9 +47,8 @@ namespace RptExchange
 					});
 					mailMessage.BodyEncoding = Encoding.UTF8;
 					mailMessage.IsBodyHtml = true;
-					// Port 587 with non-default credentials; the host and port repeat the values
-					// in Config, so both places must change together.
-					using (SmtpClient smtpClient = new SmtpClient("ssl0.ovh.net", 587))
+					// Port 587 with non-default credentials.
+					using (SmtpClient smtpClient = new SmtpClient(Config.SmtpServer, Config.SmtpPort))
 					{
 						smtpClient.DeliveryMethod = SmtpDeliveryMethod.Network;
 						smtpClient.EnableSsl = true;

@@ -44,7 +44,7 @@ namespace RptExchange
 					{
 						continue;
 					}
-					webClient.DownloadFile("ftp://ftp.vendor.example/CustomerFiles/Layouts/" + this._outBoxSubdir + "/" + text, localFile);
+					webClient.DownloadFile(Config.RemoteUri + "/" + this._outBoxSubdir + "/" + text, localFile);
 					count++;
 				}
 			}
@@ -69,9 +69,9 @@ namespace RptExchange
 		public string[] GetRptFileNames()
 		{
 			List<string> list = new List<string>();
-			FtpWebRequest ftpWebRequest = (FtpWebRequest)WebRequest.Create("ftp://ftp.vendor.example/CustomerFiles/Layouts/" + this._outBoxSubdir);
+			FtpWebRequest ftpWebRequest = (FtpWebRequest)WebRequest.Create(Config.RemoteUri + "/" + this._outBoxSubdir);
 			ftpWebRequest.Credentials = Config.GetFtpCredentials();
-			ftpWebRequest.Method = "NLST";
+			ftpWebRequest.Method = WebRequestMethods.Ftp.ListDirectory;
 			FtpWebResponse ftpWebResponse = (FtpWebResponse)ftpWebRequest.GetResponse();
 			using (Stream responseStream = ftpWebResponse.GetResponseStream())
 			{

@@ -54,7 +54,7 @@ namespace RptExchange
 		/// </summary>
 		private void EnsureInBoxSubDir()
 		{
-			string uri = "ftp://ftp.vendor.example/CustomerFiles/Layouts";
+			string uri = Config.RemoteUri;
 			string[] array = this._inBoxSubdir.Split(new char[]
 			{
 				'/'
@@ -75,7 +75,7 @@ namespace RptExchange
 		{
 			WebRequest webRequest = WebRequest.Create(uri);
 			webRequest.Credentials = Config.GetFtpCredentials();
-			webRequest.Method = "MKD";
+			webRequest.Method = WebRequestMethods.Ftp.MakeDirectory;
 			try
 			{
 				webRequest.GetResponse().Close();
@@ -92,7 +92,7 @@ namespace RptExchange
 				throw new ArgumentNullException("localFile");
 			}
 			string fileName = Path.GetFileName(localFile);
-			webClient.UploadFile("ftp://ftp.vendor.example/CustomerFiles/Layouts/" + this._inBoxSubdir + "/" + fileName, localFile);
+			webClient.UploadFile(Config.RemoteUri + "/" + this._inBoxSubdir + "/" + fileName, localFile);
 		}
 	}
 }
