@@ -16,24 +16,21 @@ namespace RptExchange
 		{
 			List<Societe> list = new List<Societe>();
 			RegistryKey registryKey = Registry.CurrentUser.OpenSubKey("Software\\Contoso\\GalreVik\\Connections");
-			string[] valueNames = registryKey.GetValueNames();
-			string[] array = valueNames;
-			for (int i = 0; i < array.Length; i++)
+			foreach (string valueName in registryKey.GetValueNames())
 			{
-				string text = array[i];
-				string text2 = (string)registryKey.GetValue(text);
-				if (!string.IsNullOrEmpty(text2))
+				string connectionString = (string)registryKey.GetValue(valueName);
+				if (!string.IsNullOrEmpty(connectionString))
 				{
 					Societe item = new Societe
 					{
-						RegName = text,
-						ConnectionString = text2
+						RegName = valueName,
+						ConnectionString = connectionString
 					};
 					list.Add(item);
 				}
 			}
 			registryKey.Close();
-			return list.OrderBy((Societe m) => m.RegName).ToList<Societe>();
+			return list.OrderBy(m => m.RegName).ToList();
 		}
 
 		/// <summary>
@@ -76,11 +73,11 @@ namespace RptExchange
 			{
 				return null;
 			}
-			string text = (string)registryKey.GetValue("UserReportsPath");
+			string userReportsPath = (string)registryKey.GetValue("UserReportsPath");
 			registryKey.Close();
-			if (Directory.Exists(text))
+			if (Directory.Exists(userReportsPath))
 			{
-				return Path.GetFullPath(text);
+				return Path.GetFullPath(userReportsPath);
 			}
 			return null;
 		}

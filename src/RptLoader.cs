@@ -33,18 +33,16 @@ namespace RptExchange
 			{
 				string layoutPath = this._societe.LayoutPath;
 				webClient.Credentials = Config.GetFtpCredentials();
-				string[] array = rptFileNames;
-				for (int i = 0; i < array.Length; i++)
+				foreach (string fileName in rptFileNames)
 				{
-					string text = array[i];
-					string localFile = Path.Combine(layoutPath, text);
+					string localFile = Path.Combine(layoutPath, fileName);
 					// Server file names are skipped when they would resolve outside the layout
 					// folder, for example "..\x.rpt".
 					if (!RptLoader.IsInsideFolder(layoutPath, localFile))
 					{
 						continue;
 					}
-					webClient.DownloadFile(Config.RemoteUri + "/" + this._outBoxSubdir + "/" + text, localFile);
+					webClient.DownloadFile(Config.RemoteUri + "/" + this._outBoxSubdir + "/" + fileName, localFile);
 					count++;
 				}
 			}
@@ -77,12 +75,12 @@ namespace RptExchange
 			{
 				using (StreamReader streamReader = new StreamReader(responseStream))
 				{
-					string text;
-					while ((text = streamReader.ReadLine()) != null)
+					string line;
+					while ((line = streamReader.ReadLine()) != null)
 					{
-						if (!string.IsNullOrEmpty(text) && text.ToLower().EndsWith(".rpt"))
+						if (!string.IsNullOrEmpty(line) && line.ToLower().EndsWith(".rpt"))
 						{
-							list.Add(text);
+							list.Add(line);
 						}
 					}
 				}

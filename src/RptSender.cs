@@ -36,11 +36,9 @@ namespace RptExchange
 				using (WebClient webClient = new WebClient())
 				{
 					webClient.Credentials = Config.GetFtpCredentials();
-					string[] files = Directory.GetFiles(layoutPath, "*.rpt");
-					for (int i = 0; i < files.Length; i++)
+					foreach (string localFile in Directory.GetFiles(layoutPath, "*.rpt"))
 					{
-						string text = files[i];
-						this.SendLayout(webClient, text);
+						this.SendLayout(webClient, localFile);
 						result++;
 					}
 				}
@@ -55,14 +53,9 @@ namespace RptExchange
 		private void EnsureInBoxSubDir()
 		{
 			string uri = Config.RemoteUri;
-			string[] array = this._inBoxSubdir.Split(new char[]
+			foreach (string folder in this._inBoxSubdir.Split('/'))
 			{
-				'/'
-			});
-			for (int i = 0; i < array.Length; i++)
-			{
-				string text = array[i];
-				uri = uri + "/" + text;
+				uri = uri + "/" + folder;
 				this.CreateDirectory(uri);
 			}
 		}

@@ -22,12 +22,9 @@ namespace RptExchange
 				ShortName = "aaa",
 				LayoutPath = "c:\\Temp"
 			});
-			string[] rptFileNames = rptLoader.GetRptFileNames();
-			string[] array = rptFileNames;
-			for (int i = 0; i < array.Length; i++)
+			foreach (string fileName in rptLoader.GetRptFileNames())
 			{
-				string value = array[i];
-				Console.WriteLine(value);
+				Console.WriteLine(fileName);
 			}
 		}
 
@@ -38,8 +35,8 @@ namespace RptExchange
 				ShortName = "aaa",
 				LayoutPath = "c:\\Temp"
 			});
-			int value = rptLoader.LoadLayouts();
-			Console.WriteLine(value);
+			int count = rptLoader.LoadLayouts();
+			Console.WriteLine(count);
 		}
 	}
 }
