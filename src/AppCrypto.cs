@@ -19,7 +19,7 @@ namespace RptExchange
 		/// </summary>
 		public string Encrypt(string plainText)
 		{
-			string empty = string.Empty;
+			string result = string.Empty;
 			TripleDESCryptoServiceProvider tripleDESCryptoServiceProvider = new TripleDESCryptoServiceProvider();
 			tripleDESCryptoServiceProvider.IV = new byte[8];
 			PasswordDeriveBytes passwordDeriveBytes = new PasswordDeriveBytes(this._privateKey, new byte[0]);
@@ -35,15 +35,15 @@ namespace RptExchange
 					// Flushing the final block writes the padding. Without it the last partial
 					// block would be missing from the buffer read below.
 					cryptoStream.FlushFinalBlock();
-					byte[] array = new byte[memoryStream.Length];
-					memoryStream.Position = 0L;
-					memoryStream.Read(array, 0, (int)memoryStream.Length);
+					byte[] encryptedBytes = new byte[memoryStream.Length];
+					memoryStream.Position = 0;
+					memoryStream.Read(encryptedBytes, 0, (int)memoryStream.Length);
 					cryptoStream.Close();
 					memoryStream.Close();
-					empty = Convert.ToBase64String(array);
+					result = Convert.ToBase64String(encryptedBytes);
 				}
 			}
-			return empty;
+			return result;
 		}
 
 		/// <summary>
@@ -52,27 +52,27 @@ namespace RptExchange
 		/// </summary>
 		public string Decrypt(string base64String)
 		{
-			string empty = string.Empty;
+			string result = string.Empty;
 			TripleDESCryptoServiceProvider tripleDESCryptoServiceProvider = new TripleDESCryptoServiceProvider();
 			tripleDESCryptoServiceProvider.IV = new byte[8];
 			PasswordDeriveBytes passwordDeriveBytes = new PasswordDeriveBytes(this._privateKey, new byte[0]);
 			tripleDESCryptoServiceProvider.Key = passwordDeriveBytes.CryptDeriveKey("RC2", "SHA1", 128, new byte[8]);
-			byte[] array = Convert.FromBase64String(base64String);
+			byte[] encryptedBytes = Convert.FromBase64String(base64String);
 			using (MemoryStream memoryStream = new MemoryStream(base64String.Length))
 			{
 				using (CryptoStream cryptoStream = new CryptoStream(memoryStream, tripleDESCryptoServiceProvider.CreateDecryptor(), CryptoStreamMode.Write))
 				{
-					cryptoStream.Write(array, 0, array.Length);
+					cryptoStream.Write(encryptedBytes, 0, encryptedBytes.Length);
 					// The plaintext is complete only after the final block is flushed, so
 					// memoryStream is read after this call.
 					cryptoStream.FlushFinalBlock();
-					byte[] array2 = new byte[memoryStream.Length];
-					memoryStream.Position = 0L;
-					memoryStream.Read(array2, 0, (int)memoryStream.Length);
-					empty = Encoding.UTF8.GetString(array2);
+					byte[] plainBytes = new byte[memoryStream.Length];
+					memoryStream.Position = 0;
+					memoryStream.Read(plainBytes, 0, (int)memoryStream.Length);
+					result = Encoding.UTF8.GetString(plainBytes);
 				}
 			}
-			return empty;
+			return result;
 		}
 	}
 }

@@ -22,10 +22,10 @@ namespace RptExchange
 		/// </summary>
 		public static ICredentials GetFtpCredentials()
 		{
-			string base64String = "<FTP_USER_ENCRYPTED>";
-			string base64String2 = "<FTP_PASSWORD_ENCRYPTED>";
+			string encryptedUser = "<FTP_USER_ENCRYPTED>";
+			string encryptedPassword = "<FTP_PASSWORD_ENCRYPTED>";
 			AppCrypto appCrypto = new AppCrypto("<APP_CRYPTO_KEY>");
-			return new NetworkCredential(appCrypto.Decrypt(base64String), appCrypto.Decrypt(base64String2));
+			return new NetworkCredential(appCrypto.Decrypt(encryptedUser), appCrypto.Decrypt(encryptedPassword));
 		}
 
 		/// <summary>
@@ -33,10 +33,10 @@ namespace RptExchange
 		/// </summary>
 		public static ICredentialsByHost GetMailCredentials()
 		{
-			string base64String = "<SMTP_USER_ENCRYPTED>";
-			string base64String2 = "<SMTP_PASSWORD_ENCRYPTED>";
+			string encryptedUser = "<SMTP_USER_ENCRYPTED>";
+			string encryptedPassword = "<SMTP_PASSWORD_ENCRYPTED>";
 			AppCrypto appCrypto = new AppCrypto("<APP_CRYPTO_KEY>");
-			return new NetworkCredential(appCrypto.Decrypt(base64String), appCrypto.Decrypt(base64String2));
+			return new NetworkCredential(appCrypto.Decrypt(encryptedUser), appCrypto.Decrypt(encryptedPassword));
 		}
 	}
 }

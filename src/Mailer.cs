@@ -12,15 +12,15 @@ namespace RptExchange
 		public static bool MailToDpi_LayoutsSended(Societe societe, int count)
 		{
 			string subject = string.Format("{0} à envoyé {1} layouts.", societe.ShortName, count);
-			string text = string.Format((count > 0) ? "{0} layouts GalreVik ont été envoyés" : "<font color=red>{0} layouts GalreVik ont été envoyés</font>", count);
-			return Mailer.MailToDpi(societe, subject, text);
+			string message = string.Format((count > 0) ? "{0} layouts GalreVik ont été envoyés" : "<font color=red>{0} layouts GalreVik ont été envoyés</font>", count);
+			return Mailer.MailToDpi(societe, subject, message);
 		}
 
 		public static bool MailToDpi_LayoutsLoaded(Societe societe, int count)
 		{
 			string subject = string.Format("{0} à récupéré {1} layouts.", societe.ShortName, count);
-			string text = string.Format((count > 0) ? "{0} layouts GalreVik ont été récupérés" : "<font color=red>{0} layouts GalreVik ont été récupérés</font>", count);
-			return Mailer.MailToDpi(societe, subject, text);
+			string message = string.Format((count > 0) ? "{0} layouts GalreVik ont été récupérés" : "<font color=red>{0} layouts GalreVik ont été récupérés</font>", count);
+			return Mailer.MailToDpi(societe, subject, message);
 		}
 
 		/// <summary>
