@@ -14,7 +14,7 @@ namespace RptExchange
 		public WaitCursor()
 		{
 			this._previousCursor = Mouse.OverrideCursor;
-			Mouse.OverrideCursor = System.Windows.Input.Cursors.Wait;
+			Mouse.OverrideCursor = Cursors.Wait;
 		}
 
 		public void Dispose()
